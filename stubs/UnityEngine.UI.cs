@@ -1,0 +1,7 @@
+// Stand-in for Unity's UI.
+namespace UnityEngine.UI;
+
+public class Image : Component
+{
+    public Color color;
+}
