@@ -159,7 +159,7 @@ public class GameController : MonoBehaviour
 
     public Color GetGameColor()
     {
-        return(gameColor);
+        return gameColor;
     }
 
     public void PlayGame()
