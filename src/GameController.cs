@@ -148,10 +148,8 @@ public class GameController : MonoBehaviour
 
         _S *= 0.5f;
 
-        Color c = Color.HSVToRGB(_H, _S, _V);
-
         //Set Backgrounds
-        Camera.main.backgroundColor = c;
+        Camera.main.backgroundColor = Color.HSVToRGB(_H, _S, _V);
 
         //Set Player color
         player.GetComponent<Player>().SetColor(gameColor * gameColorDarkener);
